@@ -93,6 +93,6 @@ namespace Assets.Scripts
         }
 
         //移動ベクトルを回転
-        Vector3 Rotate(Vector3 vec, Vector2 rotation) => Quaternion.Euler(new Vector3(rotation.x, 0, 0)) * vec;
+        Vector3 Rotate(Vector3 vec, Vector2 rotation) => Quaternion.Euler(new Vector3(0, rotation.y, 0)) * vec;
     }
 }
