@@ -32,7 +32,7 @@ public class PlayerCameraHandler : MonoBehaviour
 
             // Ignores hits on the player's own rigidbody so the camera is not pulled onto the
             // player.
-            if (Physics.Raycast(player, direction, out RaycastHit hit, 100)
+            if (Physics.Raycast(player, direction, out RaycastHit hit, direction.magnitude)
                 && hit.rigidbody != GameObject.Find("Player").GetComponent<Rigidbody>())
             {
                 position = hit.point;

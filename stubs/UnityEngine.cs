@@ -12,7 +12,8 @@ public record struct Vector2(float x, float y)
 
 public record struct Vector3(float x, float y, float z)
 {
-    public Vector3 normalized => this * (1 / MathF.Sqrt(Dot(this, this)));
+    public float magnitude => MathF.Sqrt(Dot(this, this));
+    public Vector3 normalized => this * (1 / magnitude);
     public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
     public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
     public static Vector3 operator -(Vector3 a, Vector3 b) => new(a.x - b.x, a.y - b.y, a.z - b.z);

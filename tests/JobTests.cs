@@ -18,6 +18,8 @@ public class JobTests
     {
         Host.Load();
         Assert.EndsWith("(-1.57, 2.05, -6.00)", Host.Frame("90 0"));
+        GameObject.Find("Rock").transform.position = new Vector3(-18, 13, -6);
+        Assert.EndsWith("(-3.00, 3.00, -6.00)", Host.Frame("90 0"));
     }
 
     [Fact]
@@ -34,6 +36,9 @@ public class JobTests
     public void SpaceJumpsOnlyFromGround()
     {
         Host.Load();
+        // Two frames drawn before one physics step.
+        Input.keys = new() { KeyCode.Space };
+        GameObject.Find("Player").SendMessage("Update");
         Assert.Contains("velocity (0.00, 0.80, 0.00)", Host.Frame("0 0 Space"));
         Assert.Contains("velocity (0.00, 0.61, 0.00)", Host.Frame("0 0 Space"));
     }

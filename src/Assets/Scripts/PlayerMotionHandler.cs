@@ -90,6 +90,7 @@ namespace Assets.Scripts
         void jump()
         {
             rb.velocity += new Vector3(0, jumpHeight, 0);
+            inGround = false;
         }
 
         //移動ベクトルを回転
