@@ -16,13 +16,12 @@ public class PlayerCameraHandler : MonoBehaviour
     void Update()
     {
         cam = Camera.main;
-        var plRot = rotation;
         // Mouse movement since last frame: vertical motion becomes pitch, horizontal becomes yaw.
         var dif = Input.mousePosition - mouseOld;
         var camRotation = Quaternion.Euler(dif.y, dif.x, 0);
         if (cam != null)
         {
-            camRotation.eulerAngles += new Vector3(plRot.x, plRot.y, 0);
+            camRotation.eulerAngles += new Vector3(rotation.x, rotation.y, 0);
 
             var player = GameObject.Find("Player").transform.position;
             // Camera offset from the player before rotation: 2 up and 3 behind.
