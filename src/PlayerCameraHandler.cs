@@ -25,8 +25,8 @@ public class PlayerCameraHandler : MonoBehaviour
 
             var player = GameObject.Find("Player").transform.position;
             // Camera offset from the player before rotation: 2 up and 3 behind.
-            var length = new Vector3(0, 2, -3);
-            var direction = camRotation * length;
+            var offset = new Vector3(0, 2, -3);
+            var direction = camRotation * offset;
             var position = direction + player;
 
             // Ignores hits on the player's own rigidbody so the camera is not pulled onto the

@@ -75,14 +75,14 @@ namespace Assets.Scripts
         /// <summary>
         /// Any ongoing contact counts as ground, including walls.
         /// </summary>
-        void OnCollisionStay(Collision box)
+        void OnCollisionStay(Collision collision)
         {
             inGround = true;
         }
         /// <summary>
         /// Leaving any single contact clears the flag, even if another contact remains.
         /// </summary>
-        void OnCollisionExit(Collision box)
+        void OnCollisionExit(Collision collision)
         {
             inGround = false;
         }
